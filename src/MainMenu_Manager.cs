@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;
-using GoogleMobileAds;
 using GoogleMobileAds.Api;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;

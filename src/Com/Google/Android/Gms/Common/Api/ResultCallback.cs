@@ -1,10 +1,8 @@
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using Com.Google.Android.Gms.Common.Api;
-using Com.Google.Android.Gms.Common.Images;
 using Com.Google.Android.Gms.Games.Stats;
 using GooglePlayGames.BasicApi;
-using GooglePlayGames.OurUtils;
 using GooglePlayGames.Native.PInvoke;
 
 namespace Com.Google.Android.Gms.Common.Api
