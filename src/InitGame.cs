@@ -65,9 +65,8 @@ public class InitGame:MonoBehaviour{
             a["MainMenuPopup"].speed = 0.5f; 
             a.Play("MainMenuPopup");
         }
-        // The same money value is passed to every default train write and to the stats-changed
-        // event, so int.MaxValue becomes the stored and displayed funds at startup.
-        int money = int.MaxValue;
+        // The saved funds are written back with every default train on a first launch.
+        int money = Stats.GetMoney();
         // A missing key reads as 1, so a fresh install runs this branch; the flag is cleared only
         // at the end of Start.
         if (PlayerPrefs.GetInt("ST_firstTimePlay",1) == 1) { //if first time playing the game (before even the money int is set to PlayerPrefs), set all the default values
@@ -104,7 +103,7 @@ public class InitGame:MonoBehaviour{
                 Debug.Log("Successful authentication!!!");
                 //retrieve the stats from Google Play Games to the app 
                 PlayGamesPlatform.Instance.LoadScores(
-                    "YOUR_LEADERBOARD_LEVEL_1_ID",
+                    GPGSIds.leaderboard_level_1,
                     LeaderboardStart.PlayerCentered,
                     1,
                     LeaderboardCollection.Public,
@@ -121,7 +120,7 @@ public class InitGame:MonoBehaviour{
                         Stats.UpdateHighScore(1, level1HighScore);
                     });
                 PlayGamesPlatform.Instance.LoadScores(
-                    "YOUR_LEADERBOARD_LEVEL_2_ID",
+                    GPGSIds.leaderboard_level_2,
                     LeaderboardStart.PlayerCentered,
                     1,
                     LeaderboardCollection.Public,
@@ -134,7 +133,7 @@ public class InitGame:MonoBehaviour{
                         Stats.UpdateHighScore(2, level2HighScore);
                     });
                 PlayGamesPlatform.Instance.LoadScores(
-                    "YOUR_LEADERBOARD_LEVEL_3_ID",
+                    GPGSIds.leaderboard_level_3,
                     LeaderboardStart.PlayerCentered,
                     1,
                     LeaderboardCollection.Public,
@@ -147,7 +146,7 @@ public class InitGame:MonoBehaviour{
                         Stats.UpdateHighScore(3, level3HighScore);
                     });
                 PlayGamesPlatform.Instance.LoadScores(
-                    "YOUR_LEADERBOARD_LEVEL_4_ID",
+                    GPGSIds.leaderboard_level_4,
                     LeaderboardStart.PlayerCentered,
                     1,
                     LeaderboardCollection.Public,
@@ -160,7 +159,7 @@ public class InitGame:MonoBehaviour{
                         Stats.UpdateHighScore(4, level4HighScore);
                     });
                 PlayGamesPlatform.Instance.LoadScores(
-                    "YOUR_LEADERBOARD_LEVEL_5_ID",
+                    GPGSIds.leaderboard_level_5,
                     LeaderboardStart.PlayerCentered,
                     1,
                     LeaderboardCollection.Public,
@@ -175,7 +174,7 @@ public class InitGame:MonoBehaviour{
                 //add funds granted by Google Play Games Services on the first time playing
                 if (PlayerPrefs.GetInt("ST_firstTimePlay", 1) == 1) {
                     PlayGamesPlatform.Instance.LoadScores(
-                                "YOUR_LEADERBOARD_FUNDS_ID",
+                                GPGSIds.leaderboard_cash_purchased,
                                 LeaderboardStart.PlayerCentered,
                                 1,
                                 LeaderboardCollection.Public,
@@ -205,10 +204,10 @@ public class InitGame:MonoBehaviour{
         int lastId = Stats.GetLastTrainId();
 
         // This event fires after the InitGame subscription, so the loaded stats are saved back
-        // with the money value set above.
+        // with the money as it stands after the sign-in block.
         stats = Stats.GetFromPlayerPrefs(lastId);
         if (menuManager != null) {
-            menuManager.CallEventStatsChanged(stats, money);
+            menuManager.CallEventStatsChanged(stats, Stats.GetMoney());
         }
         // Clearing the flag last means a crash earlier in Start reapplies the defaults on the next
         // launch.

@@ -4,7 +4,7 @@ using Xunit;
 public class StatsTests
 {
     public StatsTests() {
-        DataFolder.Fresh();
+        Menu.FreshDataFolder();
     }
 
     [Fact]
