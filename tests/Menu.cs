@@ -32,6 +32,21 @@ public static class Menu
         }
     }
 
+    /// <summary>
+    /// What the scripts log while the action runs.
+    /// </summary>
+    public static string Log(Action action) {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try {
+            action();
+        } finally {
+            Console.SetOut(console);
+        }
+        return log.ToString();
+    }
+
     public static string Funds(this MainMenuScene scene) {
         return scene.upgradeManager.fundsRemainingText.text;
     }
