@@ -29,9 +29,8 @@ namespace GooglePlayGames
         /// <summary>
         /// Makes this platform the one that Social routes to.
         /// </summary>
-        public static PlayGamesPlatform Activate() {
+        public static void Activate() {
             Social.Active = Instance;
-            return Instance;
         }
 
         public ILocalUser localUser {

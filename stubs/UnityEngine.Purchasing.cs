@@ -59,12 +59,10 @@ namespace UnityEngine.Purchasing
     {
         public string id;
         public string storeSpecificId;
-        public ProductType type;
 
-        public ProductDefinition(string id, ProductType type) {
+        public ProductDefinition(string id) {
             this.id = id;
             storeSpecificId = id;
-            this.type = type;
         }
     }
 
@@ -129,7 +127,7 @@ namespace UnityEngine.Purchasing
         }
 
         public void AddProduct(string id, ProductType type) {
-            products.Add(new ProductDefinition(id, type));
+            products.Add(new ProductDefinition(id));
         }
     }
 

@@ -9,7 +9,7 @@ public class ShopTests
     private string folder = Menu.FreshDataFolder();
 
     private static PurchaseEventArgs Purchase(string id) {
-        return new PurchaseEventArgs(new Product(new ProductDefinition(id, ProductType.Consumable), new ProductMetadata("", "")));
+        return new PurchaseEventArgs(new Product(new ProductDefinition(id), new ProductMetadata("", "")));
     }
 
     private string Leaderboards() {
@@ -22,7 +22,7 @@ public class ShopTests
         string[] ids = { "cash5m", "cash50m", "cash500m", "cash1b", "hyperlooptrain" };
         Product[] products = new Product[ids.Length];
         for (int i = 0; i < ids.Length; i++) {
-            products[i] = new Product(new ProductDefinition(ids[i], ProductType.Consumable), new ProductMetadata("USD", (i + 1) + ".99"));
+            products[i] = new Product(new ProductDefinition(ids[i]), new ProductMetadata("USD", (i + 1) + ".99"));
         }
         StoreController store = new StoreController(scene.purchaser, new ProductCollection(products));
 
