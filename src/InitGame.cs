@@ -94,6 +94,7 @@ public class InitGame:MonoBehaviour{
         int level3HighScore = Stats.GetHighScore(3); 
         int level4HighScore = Stats.GetHighScore(4);
         int level5HighScore = Stats.GetHighScore(5);
+        int firstTimePlay = PlayerPrefs.GetInt("ST_firstTimePlay", 1);
 
         // Authentication and the leaderboard loads are asynchronous, so everything after this call
         // in Start runs before any remote score is merged.
@@ -112,10 +113,10 @@ public class InitGame:MonoBehaviour{
                         Debug.Log("Level 1: " + data.PlayerScore.formattedValue);
                         // Leaderboard values appear to be in thousandths of the local second
                         // count; a remote 0 leaves the local time in place.
-                        if (int.Parse(data.PlayerScore.formattedValue) > 0) {
+                        if (data.PlayerScore.value > 0) {
                             // The smaller time wins, e.g. a local 95 s against a remote 90500
-                            // gives 90. int.Parse throws if formattedValue is not a plain integer.
-                            level1HighScore = level1HighScore * 1000 < int.Parse(data.PlayerScore.formattedValue) ? level1HighScore : (int.Parse(data.PlayerScore.formattedValue) / 1000);
+                            // gives 90.
+                            level1HighScore = level1HighScore * 1000 < data.PlayerScore.value ? level1HighScore : (int)(data.PlayerScore.value / 1000);
                         }
                         Stats.UpdateHighScore(1, level1HighScore);
                     });
@@ -127,8 +128,8 @@ public class InitGame:MonoBehaviour{
                     LeaderboardTimeSpan.AllTime,
                     (data) => {
                         Debug.Log("Level 2: " + data.PlayerScore.formattedValue);
-                        if (int.Parse(data.PlayerScore.formattedValue) > 0) {
-                            level2HighScore = level2HighScore * 1000 < int.Parse(data.PlayerScore.formattedValue) ? level2HighScore : (int.Parse(data.PlayerScore.formattedValue) / 1000);
+                        if (data.PlayerScore.value > 0) {
+                            level2HighScore = level2HighScore * 1000 < data.PlayerScore.value ? level2HighScore : (int)(data.PlayerScore.value / 1000);
                         }
                         Stats.UpdateHighScore(2, level2HighScore);
                     });
@@ -140,8 +141,8 @@ public class InitGame:MonoBehaviour{
                     LeaderboardTimeSpan.AllTime,
                     (data) => {
                         Debug.Log("Level 3: " + data.PlayerScore.formattedValue);
-                        if (int.Parse(data.PlayerScore.formattedValue) > 0) {
-                            level3HighScore = level3HighScore * 1000 < int.Parse(data.PlayerScore.formattedValue) ? level3HighScore : (int.Parse(data.PlayerScore.formattedValue) / 1000);
+                        if (data.PlayerScore.value > 0) {
+                            level3HighScore = level3HighScore * 1000 < data.PlayerScore.value ? level3HighScore : (int)(data.PlayerScore.value / 1000);
                         }
                         Stats.UpdateHighScore(3, level3HighScore);
                     });
@@ -153,8 +154,8 @@ public class InitGame:MonoBehaviour{
                     LeaderboardTimeSpan.AllTime,
                     (data) => {
                         Debug.Log("Level 4: " + data.PlayerScore.formattedValue);
-                        if (int.Parse(data.PlayerScore.formattedValue) > 0) {
-                            level4HighScore = level4HighScore * 1000 < int.Parse(data.PlayerScore.formattedValue) ? level4HighScore : (int.Parse(data.PlayerScore.formattedValue) / 1000);
+                        if (data.PlayerScore.value > 0) {
+                            level4HighScore = level4HighScore * 1000 < data.PlayerScore.value ? level4HighScore : (int)(data.PlayerScore.value / 1000);
                         }
                         Stats.UpdateHighScore(4, level4HighScore);
                     });
@@ -166,13 +167,13 @@ public class InitGame:MonoBehaviour{
                     LeaderboardTimeSpan.AllTime,
                     (data) => {
                         Debug.Log("Level 5: " + data.PlayerScore.formattedValue);
-                        if (int.Parse(data.PlayerScore.formattedValue) > 0) {
-                            level5HighScore = level5HighScore * 1000 < int.Parse(data.PlayerScore.formattedValue) ? level5HighScore : (int.Parse(data.PlayerScore.formattedValue) / 1000);
+                        if (data.PlayerScore.value > 0) {
+                            level5HighScore = level5HighScore * 1000 < data.PlayerScore.value ? level5HighScore : (int)(data.PlayerScore.value / 1000);
                         }
                         Stats.UpdateHighScore(5, level5HighScore);
                     });
                 //add funds granted by Google Play Games Services on the first time playing
-                if (PlayerPrefs.GetInt("ST_firstTimePlay", 1) == 1) {
+                if (firstTimePlay == 1) {
                     PlayGamesPlatform.Instance.LoadScores(
                                 GPGSIds.leaderboard_cash_purchased,
                                 LeaderboardStart.PlayerCentered,
@@ -180,11 +181,11 @@ public class InitGame:MonoBehaviour{
                                 LeaderboardCollection.Public,
                                 LeaderboardTimeSpan.AllTime,
                                 (data) => {
-                            int fundsFromLeaderboard = int.Parse(data.PlayerScore.formattedValue);
+                            long fundsFromLeaderboard = data.PlayerScore.value;
                             if (fundsFromLeaderboard > 0) {
                                 // Remote funds are added on top of the stored money rather than
                                 // replacing it.
-                                Stats.SetMoney(Stats.GetMoney() + fundsFromLeaderboard);
+                                Stats.SetMoney((int)System.Math.Min(Stats.GetMoney() + fundsFromLeaderboard, int.MaxValue));
                             }
                         });
                 }

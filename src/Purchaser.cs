@@ -8,8 +8,8 @@ using GooglePlayGames.BasicApi;
 // Deriving the Purchaser class from IStoreListener enables it to receive messages from Unity Purchasing.
 public class Purchaser : MonoBehaviour, IStoreListener
 {
-    private static IStoreController m_StoreController;          // The Unity Purchasing system.
-    private static IExtensionProvider m_StoreExtensionProvider; // The store-specific Purchasing subsystems.
+    private IStoreController m_StoreController;          // The Unity Purchasing system.
+    private IExtensionProvider m_StoreExtensionProvider; // The store-specific Purchasing subsystems.
 
     // Product identifiers for all products capable of being purchased: "convenience" general identifiers for use with Purchasing, and their store-specific identifier counterparts 
     // for use with and outside of Unity Purchasing. Define store-specific identifiers also on each platform's publisher dashboard (iTunes Connect, Google Play Developer Console, etc.)
@@ -292,7 +292,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
     }
 
 	private void StoreMoneyOnLeaderboard(int amount) {
-		int total = 0;
+		long total = 0;
 
 		PlayGamesPlatform.Instance.LoadScores(GPGSIds.leaderboard_cash_purchased,
 			LeaderboardStart.PlayerCentered,
@@ -301,7 +301,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
 			LeaderboardTimeSpan.AllTime,
 			(data) =>
 			{
-				var some = int.Parse(data.PlayerScore.formattedValue);
+				var some = data.PlayerScore == null ? 0 : data.PlayerScore.value;
 
 				total = total + amount +some;
 

@@ -104,7 +104,10 @@ public class Stats {
 	public static void UnlockHyperloopTrain() {
 		Stats stats = Stats.GetFromPlayerPrefs (4);
 		stats.trainBought = 1;
+		int lastTrainId = GetLastTrainId ();
 		StoreInPlayerPrefs (stats, GetMoney());
+		PlayerPrefs.SetInt (KEY + "_lastTrainId", lastTrainId);
+		PlayerPrefs.Save ();
 	}
 
 	public static bool IsHyperloopUnlocked() {

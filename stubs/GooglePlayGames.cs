@@ -86,11 +86,11 @@ namespace GooglePlayGames
 
         private class PlayerScore : IScore
         {
-            private long value;
-
             public PlayerScore(long value) {
                 this.value = value;
             }
+
+            public long value { get; private set; }
 
             public string formattedValue {
                 get { return value.ToString(); }

@@ -341,6 +341,8 @@ namespace UnityEngine.SocialPlatforms
 
     public interface IScore
     {
+        long value { get; }
+
         string formattedValue { get; }
     }
 }

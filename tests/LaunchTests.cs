@@ -67,4 +67,13 @@ public class LaunchTests
         Assert.Equal("Funds:\n<color=green>$5,000,000</color>", Menu.Launch().Funds());
         Assert.Equal(5000000, Stats.GetMoney());
     }
+
+    [Fact]
+    public void PurchasedCashPastTheFundsLimitIsRestoredUpToTheLimit() {
+        RemoteScores("LEADERBOARD_CASH_PURCHASED_ID=3000000000\n");
+
+        Menu.Launch();
+
+        Assert.Equal(int.MaxValue, Stats.GetMoney());
+    }
 }

@@ -33,6 +33,16 @@ public class ShopTests
     }
 
     [Fact]
+    public void TheMenuLoadedAgainIsTheStoresListener() {
+        Menu.Launch();
+
+        MainMenuScene scene = Menu.Launch();
+
+        Assert.Equal("", scene.Label("cash5m"));
+        Assert.Equal("", scene.Label("hyperloop"));
+    }
+
+    [Fact]
     public void APurchaseFromTheShopComesBackUnpaid() {
         MainMenuScene scene = Menu.Launch();
 
@@ -53,6 +63,10 @@ public class ShopTests
         Assert.Equal("Funds:\n<color=green>$5,000,000</color>", scene.Funds());
         Assert.Equal(5000000, Stats.GetMoney());
         Assert.Contains("LEADERBOARD_CASH_PURCHASED_ID=6000000", Leaderboards());
+
+        File.WriteAllText(Path.Combine(folder, "leaderboards.txt"), "LEADERBOARD_CASH_PURCHASED_ID=2000000000\n");
+        scene.purchaser.ProcessPurchase(Purchase("cash1b"));
+        Assert.Contains("LEADERBOARD_CASH_PURCHASED_ID=3000000000", Leaderboards());
     }
 
     [Fact]
@@ -62,10 +76,11 @@ public class ShopTests
         scene.purchaser.ProcessPurchase(Purchase("hyperlooptrain"));
 
         Assert.True(Stats.IsHyperloopUnlocked());
-        Assert.Equal(4, Stats.GetLastTrainId());
-        Assert.Equal("Sold!", scene.Label("buy"));
         Assert.Equal("Sold!", scene.Label("hyperloop"));
         Assert.Equal("hyperloop: the button is not interactable", scene.Command("hyperloop"));
+        Assert.Equal(1, Stats.GetLastTrainId());
+        scene.Click("start", "next", "next", "next");
+        Assert.Equal("Sold!", scene.Label("buy"));
     }
 
     [Fact]
