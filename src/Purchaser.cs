@@ -301,9 +301,9 @@ public class Purchaser : MonoBehaviour, IStoreListener
 			LeaderboardTimeSpan.AllTime,
 			(data) =>
 			{
-				var some = data.PlayerScore == null ? 0 : data.PlayerScore.value;
+				var previousTotal = data.PlayerScore == null ? 0 : data.PlayerScore.value;
 
-				total = total + amount +some;
+				total = total + amount +previousTotal;
 
 				Social.ReportScore (total, GPGSIds.leaderboard_cash_purchased, (bool result) =>
 				{
