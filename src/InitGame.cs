@@ -202,11 +202,10 @@ public class InitGame:MonoBehaviour{
         } else {
             GetComponent<AudioSource>().Play();
         }
-        int lastId = Stats.GetLastTrainId();
 
         // This event fires after the InitGame subscription, so the loaded stats are saved back
         // with the money as it stands after the sign-in block.
-        stats = Stats.GetFromPlayerPrefs(lastId);
+        stats = Stats.GetFromPlayerPrefs(Stats.GetLastTrainId());
         if (menuManager != null) {
             menuManager.CallEventStatsChanged(stats, Stats.GetMoney());
         }

@@ -104,8 +104,7 @@ public class LevelSelectManager:MonoBehaviour {
         levelSelectPanelAnimation["MainMenuPopup"].time = levelSelectPanelAnimation["MainMenuPopup"].length;
         levelSelectPanelAnimation.Play("MainMenuPopup");
 
-        GameObject[] uiButtons = menuManager.uiButtonsToEnableDisable;
-        foreach (GameObject go in uiButtons) {
+        foreach (GameObject go in menuManager.uiButtonsToEnableDisable) {
             go.SetActive(true);
         }
     }

@@ -36,8 +36,7 @@ public class StartButtonPressed:MonoBehaviour {
         }
 
         // While this panel is open, the main menu buttons are hidden; closing it shows them again.
-        GameObject[] uiButtons = menuManager.uiButtonsToEnableDisable;
-        foreach (GameObject go in uiButtons) {
+        foreach (GameObject go in menuManager.uiButtonsToEnableDisable) {
             go.SetActive(false);
         }
     }
@@ -55,8 +54,7 @@ public class StartButtonPressed:MonoBehaviour {
             trainSelectPanelAnimation.Play("MainMenuPopup");
         }
 
-        GameObject[] uiButtons = menuManager.uiButtonsToEnableDisable;
-        foreach (GameObject go in uiButtons) {
+        foreach (GameObject go in menuManager.uiButtonsToEnableDisable) {
             go.SetActive(true);
         }
     }

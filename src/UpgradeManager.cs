@@ -231,10 +231,8 @@ public class UpgradeManager:MonoBehaviour {
         if (stats.trainBought == 0) {
             // Train 4 closes the train panel and opens the shop instead of spending money.
             if (stats.trainId == 4) {//for train 4 because it needs to be unlocked in the shop
-                StartButtonPressed startButton = GetComponent<StartButtonPressed>();
-                startButton.CloseTrainSelectMenu();
-                ShoppingManager shopManager = GetComponent<ShoppingManager>();
-                shopManager.OnShoppingButtonClicked();
+                GetComponent<StartButtonPressed>().CloseTrainSelectMenu();
+                GetComponent<ShoppingManager>().OnShoppingButtonClicked();
             } else {
                 // For example, train 2 costs 3,500,000 and train 3 costs 15,000,000.
                 int cost = trainCosts[stats.trainId - 1];
@@ -341,8 +339,7 @@ public class UpgradeManager:MonoBehaviour {
     public void OnContinueToLevelSelectButtonPressed() {
         Stats stats = Stats.GetFromPlayerPrefs(Stats.GetLastTrainId());
         if (stats.trainBought == 1) {
-            StartButtonPressed startButton = GetComponent<StartButtonPressed>();
-            startButton.CloseTrainSelectMenu();
+            GetComponent<StartButtonPressed>().CloseTrainSelectMenu();
 
             levelSelectAnimation["MainMenuPopup"].speed = 0.5f;
             levelSelectAnimation["MainMenuPopup"].time = 0f;
