@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads plugin (GoogleMobileAds.Api), an ad service that is not rebuilt:
-// the types that the plugin's client interfaces name, empty, as no job calls the ad clients.
+// the types that the plugin's client interfaces name, empty, as nothing here calls the ad clients.
 using System;
 
 namespace GoogleMobileAds.Api

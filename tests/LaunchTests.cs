@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 and 2: what InitGame loads at launch, and what it merges from the leaderboards after sign-in.
+// What InitGame loads at launch, and what it merges from the leaderboards after sign-in.
 public class LaunchTests
 {
     private string folder = Menu.FreshDataFolder();

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 3 to 7, 9 and 10: the main menu's panels, driven as a user drives the host.
+// The main menu's panels, driven as a user drives the host.
 public class MenuTests
 {
     public MenuTests() {

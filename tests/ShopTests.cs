@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine.Purchasing;
 using Xunit;
 
-// Job 8: the shop's purchases through the store, which answers unpaid unless a test completes a purchase.
+// The shop's purchases through the store, which answers unpaid unless a test completes a purchase.
 public class ShopTests
 {
     private string folder = Menu.FreshDataFolder();

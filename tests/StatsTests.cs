@@ -1,6 +1,6 @@
 using Xunit;
 
-// Job 11: the save-data calls that the level scenes make.
+// The save-data calls that the level scenes make.
 public class StatsTests
 {
     public StatsTests() {
