@@ -1,13 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
-using UnityEngine.Purchasing;
-using GoogleMobileAds.Api;
-using System.Runtime.CompilerServices;
-using System.Security.Cryptography;
-using Com.Google.Android.Gms.Common.Api;
-using GooglePlayGames;
-using GooglePlayGames.BasicApi;
 
 public class MainMenu_Manager : MonoBehaviour {
 

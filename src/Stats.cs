@@ -1,8 +1,5 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using System;
-using System.Runtime.CompilerServices;
 
 public class Stats {
 
