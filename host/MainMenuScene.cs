@@ -160,13 +160,12 @@ public class MainMenuScene
     /// interactable, the off-mark, the open panels, the music and any scene asked for.
     /// </summary>
     public string Screen() {
-        UpgradeManager upgrades = upgradeManager;
         StringBuilder screen = new StringBuilder();
         screen.AppendLine("menu: " + Show("start", "shop", "sound", "quit") + " off-mark " + (soundManager.offMark.activeSelf ? "shown" : "hidden"));
-        screen.AppendLine("train: " + upgrades.fundsRemainingText.text.Replace("\n", " ") + " " + Show("prev", "next", "buy", "continue"));
-        screen.AppendLine("upgrades: " + Show("acc") + " level " + upgrades.accLevelSlider.value + ", " + Show("speed") + " level "
-            + upgrades.maxSpeedLevelSlider.value + ", " + Show("drag") + " level " + upgrades.airDragLevelSlider.value + ", "
-            + Show("fuel") + " level " + upgrades.fuelEffLevelSlider.value);
+        screen.AppendLine("train: " + upgradeManager.fundsRemainingText.text.Replace("\n", " ") + " " + Show("prev", "next", "buy", "continue"));
+        screen.AppendLine("upgrades: " + Show("acc") + " level " + upgradeManager.accLevelSlider.value + ", " + Show("speed") + " level "
+            + upgradeManager.maxSpeedLevelSlider.value + ", " + Show("drag") + " level " + upgradeManager.airDragLevelSlider.value + ", "
+            + Show("fuel") + " level " + upgradeManager.fuelEffLevelSlider.value);
         screen.Append("levels:");
         for (int i = 0; i < 5; i++) {
             screen.Append(" " + Show("level " + (i + 1)) + " " + levelSelectManager.highScoreTexts[i].text);

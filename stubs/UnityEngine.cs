@@ -136,7 +136,6 @@ namespace UnityEngine
     /// </summary>
     public class AnimationClip
     {
-        public float length;
     }
 
     public class AnimationState
@@ -156,9 +155,7 @@ namespace UnityEngine
         }
 
         public void AddClip(AnimationClip clip, string newName) {
-            AnimationState state = new AnimationState();
-            state.length = clip.length;
-            states[newName] = state;
+            states[newName] = new AnimationState();
         }
 
         public void Play(string animation) {
